@@ -38,12 +38,14 @@ namespace Gandalf.Tests
         }
 
         /// <summary>
-        /// Runs action; each modal window it opens is handed to answer (which closes it), or closed.
+        /// Runs action; each modal window it opens is handed to answer (which closes it), or closed,
+        /// and what answer throws is thrown after action.
         /// Returns the text of each, a message box's message or else the window's title.
         /// </summary>
         public static List<string> Answer(Action action, Action<Form> answer = null)
         {
             var seen = new List<string>();
+            Exception failure = null;
             var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -52,7 +54,15 @@ namespace Gandalf.Tests
                 {
                     var message = f.GetType().GetField("msgbox_text", Any);
                     seen.Add(message != null ? (string)message.GetValue(f) : f.Text);
-                    (answer ?? (x => x.Close()))(f);
+                    try
+                    {
+                        (answer ?? (x => x.Close()))(f);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = failure ?? ex;
+                        f.Close();
+                    }
                 }
             };
             timer.Start();
@@ -64,6 +74,8 @@ namespace Gandalf.Tests
             {
                 timer.Dispose();
             }
+            if (failure != null)
+                throw failure;
             return seen;
         }
     }

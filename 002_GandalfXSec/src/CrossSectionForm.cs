@@ -726,6 +726,8 @@ namespace GandalfXSec
             {
                 try
                 {
+                    // Each profile is computed on its current points first; an unknown type throws.
+                    xsec.ComputeProcessedData();
                     // Only a missing or empty processed result counts as a failure. The cause is
                     // guessed: if the first and last points differ, it is reported as wrong start
                     // and end coordinates, otherwise as unknown.
