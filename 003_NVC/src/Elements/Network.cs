@@ -127,7 +127,7 @@ namespace NVC.Elements
         /// Collects each sub-section's lines up to its endsect and hands them over as one block; an
         /// endsect outside a sub-section ends the whole section.
         /// </summary>
-        private bool _loadMultiSection(string[] lines, string sectionName, string subSectionName, Action<List<string>> createObjectMethod)
+        internal static bool _loadMultiSection(string[] lines, string sectionName, string subSectionName, Action<List<string>> createObjectMethod)
         {
             bool isSectionFound = false;
             for (int i = 0; i < lines.Length; i++)
