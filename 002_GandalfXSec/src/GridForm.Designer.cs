@@ -59,7 +59,7 @@ namespace GandalfXSec
             0,
             0});
             this.numericGridSize.Minimum = new decimal(new int[] {
-            1,
+            5,
             0,
             0,
             131072});
@@ -67,7 +67,7 @@ namespace GandalfXSec
             this.numericGridSize.Size = new System.Drawing.Size(120, 20);
             this.numericGridSize.TabIndex = 1;
             this.numericGridSize.Value = new decimal(new int[] {
-            1,
+            5,
             0,
             0,
             131072});
