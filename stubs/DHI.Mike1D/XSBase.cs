@@ -100,7 +100,7 @@ namespace DHI.Mike1D.CrossSectionModule
                 if (a.Z <= level)
                     clipped.Add(a);
                 if ((a.Z <= level) != (b.Z <= level))
-                    clipped.Add(new CrossSectionPoint(a.X + (level - a.Z) * (b.X - a.X) / (b.Z - a.Z), level));
+                    clipped.Add(new CrossSectionPoint(_crossingX(a, b, level), level));
             }
 
             double area = 0;
@@ -111,6 +111,12 @@ namespace DHI.Mike1D.CrossSectionModule
                 area += a.X * b.Z - b.X * a.Z;
             }
             return Math.Abs(area) / 2;
+        }
+
+        /// <summary>Where the segment from a to b, which crosses the level, meets it.</summary>
+        private static double _crossingX(CrossSectionPoint a, CrossSectionPoint b, double level)
+        {
+            return a.X + (level - a.Z) * (b.X - a.X) / (b.Z - a.Z);
         }
 
         /// <summary>
@@ -128,7 +134,7 @@ namespace DHI.Mike1D.CrossSectionModule
                 bool aBelow = belowIncludesLevel ? a.Z <= level : a.Z < level;
                 bool bBelow = belowIncludesLevel ? b.Z <= level : b.Z < level;
                 if (aBelow != bBelow)
-                    crossings.Add(a.X + (level - a.Z) * (b.X - a.X) / (b.Z - a.Z));
+                    crossings.Add(_crossingX(a, b, level));
             }
             crossings.Sort();
 
