@@ -1,6 +1,5 @@
 // Stand-in for the cross-section factory of MIKE 1D's cross-section library, which no package
 // registry here serves: only the members that GandalfXSec calls.
-using System.Collections.Generic;
 
 namespace DHI.Mike1D.CrossSectionModule
 {
@@ -40,45 +39,37 @@ namespace DHI.Mike1D.CrossSectionModule
         private bool _isOpen;
         private double[] _levels;
         private CrossSectionPointList _rawPoints = new CrossSectionPointList();
-        // The ID, top extension, symmetry, flow resistance, radius type and markers change neither
-        // area, width nor radius here; they are accepted and kept.
-        private readonly Dictionary<string, object> _settings = new Dictionary<string, object>();
 
+        // The ID, top extension, symmetry, flow resistance, radius type and markers change neither
+        // area, width nor radius here; they are accepted and left unused.
         public void BuildPolygon(string id)
         {
-            _settings["ID"] = id;
             _isOpen = false;
         }
 
         public void BuildOpen(string id)
         {
-            _settings["ID"] = id;
             _isOpen = true;
         }
 
         public void SetTopExtension(TopExtensionType topExtension)
         {
-            _settings["TopExtension"] = topExtension;
         }
 
         public void CrossSectionIsSymmetric()
         {
-            _settings["Symmetric"] = true;
         }
 
         public void SetFlowResistance(FlowResistance flowResistance)
         {
-            _settings["FlowResistance"] = flowResistance;
         }
 
         public void SetRadiusType(RadiusType radiusType)
         {
-            _settings["RadiusType"] = radiusType;
         }
 
         public void SetDefaultMarkers()
         {
-            _settings["Markers"] = "Default";
         }
 
         /// <summary>numberOfLevels levels from min to max, both included.</summary>
