@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using GandalfConverter;
 using Xunit;
@@ -51,14 +53,33 @@ namespace Gandalf.Tests
                 "         subitem_status = 0",
                 "      EndSect  // SubItem" }, File.ReadAllLines(file));
             Assert.Equal(original, File.ReadAllLines(file + ".old"));
+
+            // The file's values keep '.' as the decimal point whatever the user's culture.
+            string commaCulture = NewFile();
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Convert("2011", commaCulture, original);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(File.ReadAllLines(file), File.ReadAllLines(commaCulture));
         }
 
         [Fact]
         public void Converts2009ItemsWithoutTheirSubItem()
         {
             string file = NewFile();
+            // An item whose units are not followed by item_values is left as it is.
             Convert("2009", file,
                 "[Items]",
+                "   [Item]",
+                "      info = 'Note'",
+                "      units = '-'",
+                "   EndSect  // Item",
                 "   [Item]",
                 "      info = 'Flow'",
                 "      units = 'm3/s'",
@@ -78,6 +99,10 @@ namespace Gandalf.Tests
 
             Assert.Equal(new[] {
                 "[Items]",
+                "   [Item]",
+                "      info = 'Note'",
+                "      units = '-'",
+                "   EndSect  // Item",
                 "   [Item]",
                 "      info = 'Flow'",
                 "      units = 'm3/s'",

@@ -81,14 +81,14 @@ namespace GandalfConverter
                     int comma2_pos = kvpair.Value.IndexOf(',', comma1_pos + 1);
                     int p3len = comma2_pos - comma1_pos - 2;
 
-                    double r = double.Parse(kvpair.Value.Substring(comma1_pos + 2, p3len));
+                    double r = double.Parse(kvpair.Value.Substring(comma1_pos + 2, p3len), System.Globalization.CultureInfo.InvariantCulture);
                     // Zero has no reciprocal, so that line is left untouched.
                     if (r == 0)
                         continue;
                     r = 1 / r;
                     r = Math.Round(r, 4);
                     int offset = kvpair.Value.IndexOf(',', comma2_pos + 1) - comma2_pos - 2;
-                    double x_offset = double.Parse(kvpair.Value.Substring(comma2_pos + 2, offset));
+                    double x_offset = double.Parse(kvpair.Value.Substring(comma2_pos + 2, offset), System.Globalization.CultureInfo.InvariantCulture);
                     x_offset *= -1;
                     string nstr = kvpair.Value;
                     // The second value is replaced before the first so that comma1_pos and p3len
@@ -162,7 +162,7 @@ namespace GandalfConverter
                         s = sral.ReadLine(); ++line;
                         // read density values
                         if (!s.Trim().StartsWith("item_values = "))
-                            break; // this branch executes if item without subitems was found
+                            continue; // an item without item_values is left as it is
                         {
                             // 14 is the length of "item_values = ". The third comma-separated
                             // value becomes the new SubItem's last subitem_values entry.
