@@ -58,6 +58,12 @@ namespace Gandalf.Tests
 
                 grid[1, 0].Value = 0.5;
                 Assert.Equal(0.5, box.Z[0]);
+
+                // A cleared or non-numeric cell gets its point's value back.
+                grid[1, 0].Value = "x";
+                grid[0, 0].Value = null;
+                Assert.Equal(new double[] { 0, 0.5 }, new[] { box.X[0], box.Z[0] });
+                Assert.Equal(new object[] { 0d, 0.5 }, new[] { grid[0, 0].Value, grid[1, 0].Value });
             }
         }
 

@@ -39,7 +39,9 @@ namespace Gandalf.Tests
             var hwClosed = Section("HW", "1", 0, 0, 1, 2);
             var xzClosed = Section("Box", "3", 0, 0, 2, 0, 2, 1, 0, 1, 0, 0);
             var xzOpen = Section("V", "4", -1, 1, 0, 0, 1, 1);
-            foreach (var xsec in new[] { hwClosed, xzClosed, xzOpen })
+            // An open section holds water up to its lower bank, so this one matches the V.
+            var xzBanks = Section("Banks", "4", -1, 1, 0, 0, 2, 2);
+            foreach (var xsec in new[] { hwClosed, xzClosed, xzOpen, xzBanks })
             {
                 xsec.ComputeProcessedData();
                 Assert.Equal(50, xsec.GetProcessedDataCount());
@@ -53,11 +55,13 @@ namespace Gandalf.Tests
                 AssertLevel(hwClosed.GetProcessedData(j), level * level, 2 * level, level / (2 * Math.Sqrt(2)));
                 AssertLevel(xzClosed.GetProcessedData(j), 2 * level, 2, 2 * level / (2 + 2 * level));
                 AssertLevel(xzOpen.GetProcessedData(j), level * level, 2 * level, level / (2 * Math.Sqrt(2)));
+                AssertLevel(xzBanks.GetProcessedData(j), level * level, 2 * level, level / (2 * Math.Sqrt(2)));
             }
             // Full, a closed section's roof is wetted too; an open one has none.
             AssertLevel(hwClosed.GetProcessedData(49), 1, 2, 1 / (2 * Math.Sqrt(2) + 2));
             AssertLevel(xzClosed.GetProcessedData(49), 2, 2, 2 / 6.0);
             AssertLevel(xzOpen.GetProcessedData(49), 1, 2, 1 / (2 * Math.Sqrt(2)));
+            AssertLevel(xzBanks.GetProcessedData(49), 1, 2, 1 / (2 * Math.Sqrt(2)));
         }
 
         [Fact]

@@ -362,9 +362,9 @@ namespace GandalfXSec
                     maxProcessingLevels = Math.Min(crsRaw[0].Z, crsRaw[crsRaw.Count - 1].Z);
                 }
 
-                // Every non-H-W shape needs equal end elevations, so for type 4 the cap above
-                // equals that shared end level.
-                if (crsRaw[0].Z != crsRaw.LstPoints[crsRaw.LstPoints.Count - 1].Z)
+                // A closed X-Z shape needs equal end elevations; an open one may have unequal
+                // banks and is capped above at the lower.
+                if (crsType != "4" && crsRaw[0].Z != crsRaw.LstPoints[crsRaw.LstPoints.Count - 1].Z)
                 {
                     return;
                 }

@@ -166,8 +166,8 @@ namespace GandalfXSec
                     gridStep += (int)2;
                 }
 
-                int gridStepX = (int)(Math.Floor(minX / _gridSize) * _gridSize);
-                while (gridStepX * _gridSize < previewPanel.Width)
+                int gridStepX = (int)Math.Floor(minX / _gridSize);
+                while (gridStepX * _gridSize < maxX)
                 {
                     p1.X = 0;
                     p1.Y = (int)(((maxX - gridStepX * _gridSize) / (maxX - minX)) * previewPanel.Height);
@@ -247,8 +247,8 @@ namespace GandalfXSec
                     gridStep += 1;
                 }
 
-                int gridStepZ = (int)(Math.Floor(minZ / _gridSize) * _gridSize);
-                while (gridStepZ * _gridSize < previewPanel.Width)
+                int gridStepZ = (int)Math.Floor(minZ / _gridSize);
+                while (gridStepZ * _gridSize < maxZ)
                 {
                     p1.X = 0;
                     p1.Y = (int)(((maxZ - gridStepZ * _gridSize) / (maxZ - minZ)) * previewPanel.Height);
@@ -280,6 +280,10 @@ namespace GandalfXSec
                     }
                 }
             }
+
+            pointPen.Dispose();
+            gridPen.Dispose();
+            gridBrush.Dispose();
         }
 
         /// <summary>
@@ -290,16 +294,22 @@ namespace GandalfXSec
             if ((xsectionBox.SelectedIndex < 0) || (xsectionBox.SelectedIndex > _xsections.Count))
                 return;
             CrossSection xsection = _xsections[xsectionBox.SelectedIndex];
+            // Grid row i maps to point i, since rows are rebuilt in array order and inserted or
+            // removed at the same index as the arrays. The cell text is parsed with the current
+            // culture, unlike pasted values; a cleared cell or text that does not parse gets the
+            // point's value back.
+            if (!double.TryParse(Convert.ToString(pointGridView[e.ColumnIndex, e.RowIndex].Value), out double value))
+            {
+                pointGridView[e.ColumnIndex, e.RowIndex].Value = e.ColumnIndex == 0 ? xsection.X[e.RowIndex] : xsection.Z[e.RowIndex];
+                return;
+            }
             if (e.ColumnIndex == 0)
             {
-                // Grid row i maps to point i, since rows are rebuilt in array order and inserted
-                // or removed at the same index as the arrays. The cell text is parsed with the
-                // current culture, unlike pasted values, and text that does not parse throws here.
-                xsection.X[e.RowIndex] = (double)double.Parse(pointGridView[e.ColumnIndex, e.RowIndex].Value.ToString());
+                xsection.X[e.RowIndex] = value;
             }
             else
             {
-                xsection.Z[e.RowIndex] = (double)double.Parse(pointGridView[e.ColumnIndex, e.RowIndex].Value.ToString());
+                xsection.Z[e.RowIndex] = value;
             }
             previewPanel.Invalidate();
         }
