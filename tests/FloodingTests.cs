@@ -77,6 +77,12 @@ namespace Gandalf.Tests
                 Section("MOUSE_TABULAR_DATA", "   [DataSet]\n      DataSetID = 'T1'\n      TypeNo = 31\n      Data = 2, 0, 30\n      Data = 0, 0, 10\n   EndSect  // DataSet\n");
 
             AssertVolumes(new double[] { 15, 40, 40 }, Volumes(mex, "B", 1, 3, 1));
+
+            // Rows before the type line are read by that type: kept for a basin, not parsed for
+            // another table.
+            mex = mex.Replace("      TypeNo = 31\n      Data = 2, 0, 30\n", "      Data = 2, 0, 30\n      TypeNo = 31\n")
+                .Replace("   EndSect  // DataSet\n", "   EndSect  // DataSet\n   [DataSet]\n      DataSetID = 'T2'\n      Data = 1, 2\n      TypeNo = 2\n   EndSect  // DataSet\n");
+            AssertVolumes(new double[] { 15, 40, 40 }, Volumes(mex, "B", 1, 3, 1));
         }
 
         [Theory]
@@ -132,12 +138,13 @@ namespace Gandalf.Tests
         }
 
         [Fact]
-        public void RejectsAnUnknownPumpAndLevelsInTheWrongOrder()
+        public void RejectsAnUnknownPumpAndLevelsItCannotStepThrough()
         {
             var mex = Network("'M1', 'M2', 1, '', 1, 1, , , 0, 0, 0, 0, 10, 1");
 
             Assert.Equal("Pump X not found.", Assert.Throws<Exception>(() => Algorithm(mex, "X", 0, 1, 1)).Message);
             Assert.Equal("From level 2 is greater than to level 1.", Assert.Throws<Exception>(() => Algorithm(mex, "P1", 2, 1, 1)).Message);
+            Assert.Equal("Vertical step 0 is not positive.", Assert.Throws<Exception>(() => Algorithm(mex, "P1", 0, 1, 0)).Message);
         }
 
         [Fact]

@@ -63,6 +63,8 @@ namespace NVC.Algorithm
 
             if (_fromLevel > _toLevel)
                 throw new Exception($"From level {_fromLevel} is greater than to level {_toLevel}.");
+            if (_verticalStep <= 0 && _fromLevel < _toLevel)
+                throw new Exception($"Vertical step {_verticalStep} is not positive.");
 
         }
 
@@ -212,7 +214,7 @@ namespace NVC.Algorithm
 
             // Steps from the start level while below the end level, then the end level is
             // appended, so it always appears exactly once. Example: 1.0 to 2.0 by 0.4 gives 1.0,
-            // 1.4, 1.8, 2.0. A zero or negative step never ends the loop when from is below to.
+            // 1.4, 1.8, 2.0. The constructor refuses a step that would never reach the end level.
             for (int i = 0; ((_fromLevel + i * _verticalStep) < _toLevel); i++)
             {
                 levels.Add(_fromLevel + i * _verticalStep);

@@ -38,7 +38,8 @@ namespace NVC.Elements
 
         public string DataSetID { get; private set; }
 
-        public TabularType Type { get; private set; }
+        /// <summary>Unsupported until a type-number line says otherwise.</summary>
+        public TabularType Type { get; private set; } = TabularType.Unsupported;
 
         public List<BasinRecord> BasinData { get; private set; }
 
@@ -47,7 +48,9 @@ namespace NVC.Elements
             _net = net;
             try
             {
-                foreach (var l in lines)
+                // The type-number line is read first, wherever it stands, so that every data row is
+                // read by its table's type.
+                foreach (var l in lines.OrderBy(x => x.Split('=')[0].Trim().ToLower() != "typeno"))
                 {
                     // Only the part after the first '=' is used, so a value containing another '='
                     // is cut short there.
@@ -75,8 +78,8 @@ namespace NVC.Elements
                             break;
                         case "data":
                             var values = args[1].Trim().Split(',');
-                            // Data rows are kept only when the type line came earlier; rows before
-                            // it, or for other types, are dropped.
+                            // Data rows are kept only for basin tables; rows of other types are
+                            // dropped.
                             if (Type == TabularType.Basin)
                             {
                                 if (BasinData == null)
@@ -91,8 +94,7 @@ namespace NVC.Elements
                     }
                 }
 
-                // Sorting by H makes the rows ascending by level whatever their order in the file;
-                // a basin with no data rows would leave BasinData null and throw here.
+                // Sorting by H makes the rows ascending by level whatever their order in the file.
                 if (Type == TabularType.Basin)
                 {
                     BasinData.Sort(delegate (BasinRecord x, BasinRecord y) { return x.H.CompareTo(y.H); });
