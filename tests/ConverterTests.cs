@@ -18,7 +18,7 @@ namespace Gandalf.Tests
             using (var dialog = new CovertDialog(version))
             {
                 Ui.Get<TextBox>(dialog, "txbFile").Text = file;
-                return Ui.Answer(() => Ui.Click(dialog, "button3_Click")).ToArray();
+                return Ui.Answer(() => Ui.Click(dialog, "buttonConvert_Click")).ToArray();
             }
         }
 

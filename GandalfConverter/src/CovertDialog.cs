@@ -77,28 +77,28 @@ namespace GandalfConverter
                     // Assumes exactly one space after '=' and after each comma. With fewer than
                     // three commas IndexOf returns -1, the length goes negative, and Substring
                     // throws into the catch below.
-                    int comma1_pos = kvpair.Value.IndexOf('=');
-                    int comma2_pos = kvpair.Value.IndexOf(',', comma1_pos + 1);
-                    int p3len = comma2_pos - comma1_pos - 2;
+                    int equals_pos = kvpair.Value.IndexOf('=');
+                    int comma2_pos = kvpair.Value.IndexOf(',', equals_pos + 1);
+                    int value1_len = comma2_pos - equals_pos - 2;
 
-                    double r = double.Parse(kvpair.Value.Substring(comma1_pos + 2, p3len), System.Globalization.CultureInfo.InvariantCulture);
+                    double r = double.Parse(kvpair.Value.Substring(equals_pos + 2, value1_len), System.Globalization.CultureInfo.InvariantCulture);
                     // Zero has no reciprocal, so that line is left untouched.
                     if (r == 0)
                         continue;
                     r = 1 / r;
                     r = Math.Round(r, 4);
-                    int offset = kvpair.Value.IndexOf(',', comma2_pos + 1) - comma2_pos - 2;
-                    double x_offset = double.Parse(kvpair.Value.Substring(comma2_pos + 2, offset), System.Globalization.CultureInfo.InvariantCulture);
+                    int value2_len = kvpair.Value.IndexOf(',', comma2_pos + 1) - comma2_pos - 2;
+                    double x_offset = double.Parse(kvpair.Value.Substring(comma2_pos + 2, value2_len), System.Globalization.CultureInfo.InvariantCulture);
                     x_offset *= -1;
                     string nstr = kvpair.Value;
-                    // The second value is replaced before the first so that comma1_pos and p3len
+                    // The second value is replaced before the first so that equals_pos and value1_len
                     // still point at the first value.
-                    nstr = nstr.Remove(comma2_pos + 2, offset); // removing old value
+                    nstr = nstr.Remove(comma2_pos + 2, value2_len); // removing old value
                     // The comma replacement keeps a decimal comma from the current culture out of
                     // the file's comma-separated list.
                     nstr = nstr.Insert(comma2_pos + 2, x_offset.ToString().Replace(',', '.')); // adding new value
-                    nstr = nstr.Remove(comma1_pos + 2, p3len); //removing old value
-                    nstr = nstr.Insert(comma1_pos + 2, r.ToString().Replace(',', '.')); // adding new value
+                    nstr = nstr.Remove(equals_pos + 2, value1_len); //removing old value
+                    nstr = nstr.Insert(equals_pos + 2, r.ToString().Replace(',', '.')); // adding new value
                     // InsertLineInFile writes text without a line break, so the replacement line
                     // must end with one itself.
                     nstr += "\n";
@@ -255,7 +255,7 @@ namespace GandalfConverter
             }
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonConvert_Click(object sender, EventArgs e)
         {
             if (this.txbFile.Text == "")
                 return;
@@ -285,7 +285,7 @@ namespace GandalfConverter
                 this.Close();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonBrowse_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "Gandalf data file (*.gnd)|*.gnd";
@@ -380,10 +380,10 @@ namespace GandalfConverter
 
         #region Designer
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelFile;
         private System.Windows.Forms.TextBox txbFile;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonConvert;
+        private System.Windows.Forms.Button buttonBrowse;
         private System.Windows.Forms.Label labelVer;
         private System.Windows.Forms.ComboBox comboVer;
 
@@ -398,22 +398,22 @@ namespace GandalfConverter
 
         private void InitializeComponent()
         {
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelFile = new System.Windows.Forms.Label();
             this.txbFile = new System.Windows.Forms.TextBox();
-            this.button3 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonConvert = new System.Windows.Forms.Button();
+            this.buttonBrowse = new System.Windows.Forms.Button();
             this.labelVer = new System.Windows.Forms.Label();
             this.comboVer = new System.Windows.Forms.ComboBox();
             this.SuspendLayout();
             // 
-            // label1
+            // labelFile
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 36);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(50, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "GND file:";
+            this.labelFile.AutoSize = true;
+            this.labelFile.Location = new System.Drawing.Point(12, 36);
+            this.labelFile.Name = "label1";
+            this.labelFile.Size = new System.Drawing.Size(50, 13);
+            this.labelFile.TabIndex = 0;
+            this.labelFile.Text = "GND file:";
             // 
             // txbFile
             // 
@@ -422,25 +422,25 @@ namespace GandalfConverter
             this.txbFile.Size = new System.Drawing.Size(287, 20);
             this.txbFile.TabIndex = 1;
             // 
-            // button3
+            // buttonConvert
             // 
-            this.button3.Location = new System.Drawing.Point(402, 31);
-            this.button3.Name = "button_Convert";
-            this.button3.Size = new System.Drawing.Size(75, 23);
-            this.button3.TabIndex = 2;
-            this.button3.Text = "Convert";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.buttonConvert.Location = new System.Drawing.Point(402, 31);
+            this.buttonConvert.Name = "button_Convert";
+            this.buttonConvert.Size = new System.Drawing.Size(75, 23);
+            this.buttonConvert.TabIndex = 2;
+            this.buttonConvert.Text = "Convert";
+            this.buttonConvert.UseVisualStyleBackColor = true;
+            this.buttonConvert.Click += new System.EventHandler(this.buttonConvert_Click);
             // 
-            // button1
+            // buttonBrowse
             // 
-            this.button1.Location = new System.Drawing.Point(374, 31);
-            this.button1.Name = "button_Browse";
-            this.button1.Size = new System.Drawing.Size(24, 23);
-            this.button1.TabIndex = 3;
-            this.button1.Text = "...";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonBrowse.Location = new System.Drawing.Point(374, 31);
+            this.buttonBrowse.Name = "button_Browse";
+            this.buttonBrowse.Size = new System.Drawing.Size(24, 23);
+            this.buttonBrowse.TabIndex = 3;
+            this.buttonBrowse.Text = "...";
+            this.buttonBrowse.UseVisualStyleBackColor = true;
+            this.buttonBrowse.Click += new System.EventHandler(this.buttonBrowse_Click);
             // 
             // labelVer
             // 
@@ -470,10 +470,10 @@ namespace GandalfConverter
             this.ClientSize = new System.Drawing.Size(490, 75);
             this.Controls.Add(this.comboVer);
             this.Controls.Add(this.labelVer);
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.button3);
+            this.Controls.Add(this.buttonBrowse);
+            this.Controls.Add(this.buttonConvert);
             this.Controls.Add(this.txbFile);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelFile);
             this.Name = "CovertDialog";
             this.ResumeLayout(false);
             this.PerformLayout();
