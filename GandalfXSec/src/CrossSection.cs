@@ -9,7 +9,7 @@ using DHI.Mike1D.CrossSectionModule;
 
 namespace GandalfXSec
 {
-    /// <summary>Implemeentation of the ICrossSection interface.</summary>
+    /// <summary>Implementation of the ICrossSection interface.</summary>
     [Guid("2EFFB90E-CB33-4D1A-AD23-2E5CEB788D87")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
@@ -114,10 +114,9 @@ namespace GandalfXSec
             // Levels 0 and 2 with widths 0 and 4 give (-2,2), (0,0), (2,2).
             for (int i = lstHW.Count - 1; i >= 0; i--)
             {
-                double x = -(double)lstHW.Values[i] / 2.0;
-                double z = (double)lstHW.Keys[i];
-                CrossSectionPoint crsPoint = new CrossSectionPoint(x, z);
-                xSBaseRaw.Points.Add(crsPoint);
+                double x = -lstHW.Values[i] / 2.0;
+                double z = lstHW.Keys[i];
+                xSBaseRaw.Points.Add(new CrossSectionPoint(x, z));
             }
             for (int i = 0; i < lstHW.Count; i++)
             {
@@ -126,10 +125,9 @@ namespace GandalfXSec
                 {
                     continue;
                 }
-                double x = (double)lstHW.Values[i] / 2.0;
-                double z = (double)lstHW.Keys[i];
-                CrossSectionPoint crsPoint = new CrossSectionPoint(x, z);
-                xSBaseRaw.Points.Add(crsPoint);
+                double x = lstHW.Values[i] / 2.0;
+                double z = lstHW.Keys[i];
+                xSBaseRaw.Points.Add(new CrossSectionPoint(x, z));
             }
         }
 
@@ -149,19 +147,15 @@ namespace GandalfXSec
             // Codes 1 and 2 are the H-W entries of the type list, and 2, 4, 5 and 7 are the open
             // ones. An unparsable Type becomes 0 and takes the X-Z path as not open.
             bool bIsCrsClosed = (nCrsType == 1 || nCrsType == 2);
-            bool bIsCrsOpen = (nCrsType == 2 || nCrsType == 4 || nCrsType == 5 || nCrsType == 7) ? true : false;
+            bool bIsCrsOpen = (nCrsType == 2 || nCrsType == 4 || nCrsType == 5 || nCrsType == 7);
 
             XSBaseRaw xSBaseRaw = new XSBaseRaw(bIsCrsOpen);
-            CrossSectionFactory crsFactory = new CrossSectionFactory();
 
             if (!bIsCrsClosed)
             {
                 for (int idx = 0; idx < _x.Length; idx++)
                 {
-                    double x1 = this.GetX(idx);
-                    double z1 = this.GetZ(idx);
-                    CrossSectionPoint crsPoint = new CrossSectionPoint(x1, z1);
-                    xSBaseRaw.Points.Add(crsPoint);
+                    xSBaseRaw.Points.Add(new CrossSectionPoint(this.GetX(idx), this.GetZ(idx)));
                 }
             }
             else
@@ -187,7 +181,7 @@ namespace GandalfXSec
                 level = xSBaseRaw.Level(j);
                 storageWidth = xSBaseRaw.GetStorageWidth(j);
                 flowArea = xSBaseRaw.GetFlowArea(j);
-                radius = xSBaseRaw.GetHydraulicRadius(j); ;
+                radius = xSBaseRaw.GetHydraulicRadius(j);
                 // Conveyance is A·R^(2/3) with no roughness factor: area 10 and radius 8 give 10·4
                 // = 40.
                 conveyance = flowArea * Math.Pow(radius, (2.0 / 3.0));
@@ -265,10 +259,7 @@ namespace GandalfXSec
             CrossSectionPoint[] pts = new CrossSectionPoint[_x.Length];
             for (int i = 0; i < _x.Length; i++)
             {
-                double x1 = _x[i];
-                double z1 = _z[i];
-                CrossSectionPoint pt = new CrossSectionPoint(x1, z1);
-                pts[i] = pt;
+                pts[i] = new CrossSectionPoint(_x[i], _z[i]);
             }
             //-
             var crsRaw = new CrossSectionPointList();

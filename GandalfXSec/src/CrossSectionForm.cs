@@ -22,7 +22,7 @@ namespace GandalfXSec
         private double _gridSize;
 
         /// <summary>
-        /// Main contructor of Cross-section editor Form.
+        /// Main constructor of Cross-section editor Form.
         /// </summary>
         public CrossSectionForm(List<CrossSection> xsections, string selectedCRSID)
         {
@@ -109,8 +109,8 @@ namespace GandalfXSec
             // Pads the drawn range by 10% of its extent on each side: X from 0 to 2 gives a step
             // of 0.2 and bounds of -0.2 to 2.2. A zero extent, as with a single point, uses a step
             // of 1 so the divisions below never divide by zero.
-            double stepX = (double)0.1 * (maxX - minX);
-            double stepZ = (double)0.1 * (maxZ - minZ);
+            double stepX = 0.1 * (maxX - minX);
+            double stepZ = 0.1 * (maxZ - minZ);
             if (stepX == 0) stepX = 1;
             if (stepZ == 0) stepZ = 1;
             minX -= stepX;
@@ -136,9 +136,9 @@ namespace GandalfXSec
 
                 while (gridStep * _gridSize < previewPanel.Height)
                 {
-                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ - gridStep * _gridSize) / (double)2) / (maxZ - minZ) * previewPanel.Width);
-                    p1.Y = (int)previewPanel.Height;
-                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ - gridStep * _gridSize) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ - gridStep * _gridSize) / 2) / (maxZ - minZ) * previewPanel.Width);
+                    p1.Y = previewPanel.Height;
+                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ - gridStep * _gridSize) / 2) / (maxZ - minZ) * previewPanel.Width);
                     p2.Y = 0;
                     e.Graphics.DrawLine(gridPen, p1, p2);
                     string measure = string.Format("{0}", (gridStep / (double)2) * _gridSize);
@@ -146,12 +146,12 @@ namespace GandalfXSec
                     p1.Y -= 30;
                     e.Graphics.DrawString(measure, Control.DefaultFont, gridBrush, p1);
 
-                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ + gridStep * _gridSize) / (double)2) / (maxZ - minZ) * previewPanel.Width);
-                    p1.Y = (int)previewPanel.Height;
+                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ + gridStep * _gridSize) / 2) / (maxZ - minZ) * previewPanel.Width);
+                    p1.Y = previewPanel.Height;
                     //both points are same
                     if (p2.X != p1.X)
                     {
-                        p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ + gridStep * _gridSize) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                        p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ + gridStep * _gridSize) / 2) / (maxZ - minZ) * previewPanel.Width);
                         p2.Y = 0;
                         e.Graphics.DrawLine(gridPen, p1, p2);
                         measure = string.Format("-{0}", (gridStep / (double)2) * _gridSize);
@@ -163,7 +163,7 @@ namespace GandalfXSec
                     // Grid lines sit gridStep * _gridSize / 2 either side of the centre, so
                     // stepping by 2 spaces them one grid size apart and the label equals that
                     // offset. With _gridSize 0.25, gridStep 2 gives lines labelled 0.25 and -0.25.
-                    gridStep += (int)2;
+                    gridStep += 2;
                 }
 
                 int gridStepX = (int)Math.Floor(minX / _gridSize);
@@ -186,9 +186,9 @@ namespace GandalfXSec
                     // This pass places each point half its width to one side of the centre, and
                     // the pass below mirrors it to the other side. p3 and p4 keep the first and
                     // last points of this pass so the two halves can be joined at both ends.
-                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ - xsection.GetZ(i)) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ - xsection.GetZ(i)) / 2) / (maxZ - minZ) * previewPanel.Width);
                     p1.Y = (int)(((maxX - xsection.GetX(i)) / (maxX - minX)) * previewPanel.Height);
-                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ - xsection.GetZ(i + 1)) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ - xsection.GetZ(i + 1)) / 2) / (maxZ - minZ) * previewPanel.Width);
                     p2.Y = (int)(((maxX - xsection.GetX(i + 1)) / (maxX - minX)) * previewPanel.Height);
                     e.Graphics.DrawLine(pointPen, p1, p2);
                     if (i == 0)
@@ -203,9 +203,9 @@ namespace GandalfXSec
 
                 for (int i = 0; i < xsection.X.Length - 1; i++)
                 {
-                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ + xsection.GetZ(i)) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                    p1.X = (int)(((maxZ + stepZ) - (maxZ - minZ + xsection.GetZ(i)) / 2) / (maxZ - minZ) * previewPanel.Width);
                     p1.Y = (int)(((maxX - xsection.GetX(i)) / (maxX - minX)) * previewPanel.Height);
-                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ + xsection.GetZ(i + 1)) / (double)2) / (maxZ - minZ) * previewPanel.Width);
+                    p2.X = (int)(((maxZ + stepZ) - (maxZ - minZ + xsection.GetZ(i + 1)) / 2) / (maxZ - minZ) * previewPanel.Width);
                     p2.Y = (int)(((maxX - xsection.GetX(i + 1)) / (maxX - minX)) * previewPanel.Height);
                     e.Graphics.DrawLine(pointPen, p1, p2);
 
@@ -225,7 +225,7 @@ namespace GandalfXSec
                 while (gridStep * _gridSize < previewPanel.Height)
                 {
                     p1.X = (int)(((maxX + stepX) - (maxX - minX - gridStep * _gridSize)) / (maxX - minX) * previewPanel.Width);
-                    p1.Y = (int)previewPanel.Height;
+                    p1.Y = previewPanel.Height;
                     p2.X = (int)(((maxX + stepX) - (maxX - minX - gridStep * _gridSize)) / (maxX - minX) * previewPanel.Width);
                     p2.Y = 0;
                     e.Graphics.DrawLine(gridPen, p1, p2);
@@ -235,7 +235,7 @@ namespace GandalfXSec
                     e.Graphics.DrawString(measure, Control.DefaultFont, gridBrush, p1);
 
                     p1.X = (int)(((maxX + stepX) - (maxX - minX + gridStep * _gridSize)) / (maxX - minX) * previewPanel.Width);
-                    p1.Y = (int)previewPanel.Height;
+                    p1.Y = previewPanel.Height;
                     p2.X = (int)(((maxX + stepX) - (maxX - minX + gridStep * _gridSize)) / (maxX - minX) * previewPanel.Width);
                     p2.Y = 0;
                     e.Graphics.DrawLine(gridPen, p1, p2);
@@ -468,11 +468,11 @@ namespace GandalfXSec
 
             //add empty row to cross-section points
             List<double> tmpList = xsec.X.ToList();
-            tmpList.Insert(index, (double)0);
+            tmpList.Insert(index, 0);
             xsec.X = tmpList.ToArray();
 
             tmpList = xsec.Z.ToList();
-            tmpList.Insert(index, (double)0);
+            tmpList.Insert(index, 0);
             xsec.Z = tmpList.ToArray();
 
             // The arrays grow before the grid row is added, because setting the cell values below
@@ -491,10 +491,10 @@ namespace GandalfXSec
             CrossSection xsec = _xsections[xsectionBox.SelectedIndex];
             //add empty row to cross-section points
             List<double> tmp = xsec.X.ToList();
-            tmp.Add((double)0);
+            tmp.Add(0);
             xsec.X = tmp.ToArray();
             tmp = xsec.Z.ToList();
-            tmp.Add((double)0);
+            tmp.Add(0);
             xsec.Z = tmp.ToArray();
 
             pointGridView.Rows.Add();
@@ -561,7 +561,7 @@ namespace GandalfXSec
             }
 
             // Arguments are ordered to match how RescaleWidth and RescaleHeight are applied below.
-            RescaleForm rescaleForm = closed ? new RescaleForm(maxZ - minZ, maxX - minX) : new RescaleForm(maxX - minX, maxZ - minZ); ;
+            RescaleForm rescaleForm = closed ? new RescaleForm(maxZ - minZ, maxX - minX) : new RescaleForm(maxX - minX, maxZ - minZ);
 
             if (rescaleForm.ShowDialog() == DialogResult.OK)
             {
