@@ -42,8 +42,8 @@ namespace NVC.Elements
                 if (split.Length < 15) throw new NVCException($"Too few attributes on line: {line}.");
 
                 LinkID = split[0].Trim().Split('\'')[1];
-                FromNode = split[1].Trim().Trim().Split('\'')[1];
-                ToNode = split[2].Trim().Trim().Split('\'')[1];
+                FromNode = split[1].Trim().Split('\'')[1];
+                ToNode = split[2].Trim().Split('\'')[1];
 
                 var linkType = Convert.ToInt32(split[3].Trim());
                 switch (linkType)
@@ -62,7 +62,7 @@ namespace NVC.Elements
                         break;
                 }
 
-                if (Type == LinkType.CRS) CrsID = split[4].Trim().Trim().Split('\'')[1];
+                if (Type == LinkType.CRS) CrsID = split[4].Trim().Split('\'')[1];
                 // Only scaling type 1 is accepted; any other value stops parsing with an
                 // NVCException.
                 if (split[5].Trim() != "1") throw new NVCException("Unsupported ScalingTypeNo " + split[5].Trim() + " for link " + LinkID + ".");
@@ -102,19 +102,19 @@ namespace NVC.Elements
             // With DwLevel null the comparison is false, so an unprepared link contributes zero.
             if (level > DwLevel)
             {
-                var pipeHeightTmp = _getPipeHeight();
+                var pipeHeight = _getPipeHeight();
 
                 // Water above the top of the upper end fills the whole pipe, e.g. a 1 m diameter
                 // circle over 50 m holds 0.785 * 50 = 39.27.
-                if (level >= UpLevel + pipeHeightTmp)
+                if (level >= UpLevel + pipeHeight)
                 {
-                    return _getArea(pipeHeightTmp) * Length.Value;
+                    return _getArea(pipeHeight) * Length.Value;
                 }
                 else
                 {
                     // The lower end is submerged but the upper end is not: a full prism near the
                     // lower end plus a tapering wedge up to where the surface meets the invert.
-                    if (level >= DwLevel + pipeHeightTmp)
+                    if (level >= DwLevel + pipeHeight)
                     {
                         double pipeVolume = 0.0;
 
@@ -124,13 +124,13 @@ namespace NVC.Elements
                         var triangleLength1 = (Length.Value * (level - DwLevel.Value)) / (UpLevel.Value - DwLevel.Value);
                         // Horizontal run recovered from the slanted length, since Length already
                         // includes the fall.
-                        var diameterOfPentagon = Math.Sqrt(Length.Value * Length.Value - (UpLevel.Value - DwLevel.Value) * (UpLevel.Value - DwLevel.Value));
+                        var runLength = Math.Sqrt(Length.Value * Length.Value - (UpLevel.Value - DwLevel.Value) * (UpLevel.Value - DwLevel.Value));
                         // Length of the part that is completely full: the wedge's slanted extent,
                         // runLength times pipe height divided by fall, is subtracted.
-                        var pentagonWidth = triangleLength1 - (diameterOfPentagon * pipeHeightTmp) / (UpLevel.Value - DwLevel.Value);
+                        var pentagonWidth = triangleLength1 - (runLength * pipeHeight) / (UpLevel.Value - DwLevel.Value);
 
-                        pipeVolume += pentagonWidth * _getArea(pipeHeightTmp);
-                        pipeVolume += _calculateSlantPipeTriangle(Length.Value - pentagonWidth, triangleLength1 - pentagonWidth, pipeHeightTmp, horizontalStep);
+                        pipeVolume += pentagonWidth * _getArea(pipeHeight);
+                        pipeVolume += _calculateSlantPipeTriangle(Length.Value - pentagonWidth, triangleLength1 - pentagonWidth, pipeHeight, horizontalStep);
 
                         return pipeVolume;
                     }
@@ -143,10 +143,10 @@ namespace NVC.Elements
                         double pipeVolume = 0.0;
 
                         var triangleLength2 = (Length.Value * (level - DwLevel.Value)) / (UpLevel.Value - DwLevel.Value);
-                        var diameterOfPentagon = Math.Sqrt(Length.Value * Length.Value - (UpLevel.Value - DwLevel.Value) * (UpLevel.Value - DwLevel.Value));
+                        var runLength = Math.Sqrt(Length.Value * Length.Value - (UpLevel.Value - DwLevel.Value) * (UpLevel.Value - DwLevel.Value));
                         // Water depth at the lower end, measured perpendicular to the run rather
                         // than vertically.
-                        var triangleStartingW2 = (triangleLength2 * (UpLevel.Value - DwLevel.Value)) / diameterOfPentagon;
+                        var triangleStartingW2 = (triangleLength2 * (UpLevel.Value - DwLevel.Value)) / runLength;
 
                         pipeVolume += _calculateSlantPipeTriangle(Length.Value, triangleLength2, triangleStartingW2, horizontalStep);
 

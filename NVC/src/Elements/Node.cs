@@ -61,7 +61,7 @@ namespace NVC.Elements
 
                 if (Type == NodeType.Basin)
                 {
-                    DataSetID = split[10].Trim().Trim().Split('\'')[1];
+                    DataSetID = split[10].Trim().Split('\'')[1];
                 }
 
                 if (Type == NodeType.Manhole && !Diameter.HasValue) throw new Exception("Node type of " + NodeID + " is Manhole but Diameter is not defined.");

@@ -22,8 +22,8 @@ namespace NVC.Elements
             if (split.Length < 3) throw new NVCException($"Too few attributes on line: {line}.");
 
             PumpID = split[0].Trim().Split('\'')[1];
-            Location = split[1].Trim().Trim().Split('\'')[1];
-            FlowTo = split[2].Trim().Trim().Split('\'')[1];
+            Location = split[1].Trim().Split('\'')[1];
+            FlowTo = split[2].Trim().Split('\'')[1];
         }
     }
 }

@@ -29,8 +29,8 @@ namespace NVC.Elements
             // Takes the text inside the first single quotes, so an unquoted field throws an index
             // error instead of NVCException.
             WeirID = args[0].Trim().Split('\'')[1];
-            Location = args[1].Trim().Trim().Split('\'')[1];
-            FlowTo = args[2].Trim().Trim().Split('\'')[1];
+            Location = args[1].Trim().Split('\'')[1];
+            FlowTo = args[2].Trim().Split('\'')[1];
             CrestLevel = Convert.ToDouble(args[3].Trim(), CultureInfo.InvariantCulture);
         }
 
