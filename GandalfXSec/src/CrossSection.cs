@@ -146,12 +146,12 @@ namespace GandalfXSec
 
             // Codes 1 and 2 are the H-W entries of the type list, and 2, 4, 5 and 7 are the open
             // ones. An unparsable Type becomes 0 and takes the X-Z path as not open.
-            bool bIsCrsClosed = (nCrsType == 1 || nCrsType == 2);
+            bool bIsCrsHW = (nCrsType == 1 || nCrsType == 2);
             bool bIsCrsOpen = (nCrsType == 2 || nCrsType == 4 || nCrsType == 5 || nCrsType == 7);
 
             XSBaseRaw xSBaseRaw = new XSBaseRaw(bIsCrsOpen);
 
-            if (!bIsCrsClosed)
+            if (!bIsCrsHW)
             {
                 for (int idx = 0; idx < _x.Length; idx++)
                 {

@@ -550,7 +550,7 @@ namespace GandalfXSec
 
             // With fewer than two points there is no extent to rescale.
             if (xsec.X.Length <= 1) return;
-            bool closed = xsec.Type == "1" || xsec.Type == "2";
+            bool isHW = xsec.Type == "1" || xsec.Type == "2";
 
             for (int i = 0; i < xsec.X.Length; i++)
             {
@@ -561,7 +561,7 @@ namespace GandalfXSec
             }
 
             // Arguments are ordered to match how RescaleWidth and RescaleHeight are applied below.
-            RescaleForm rescaleForm = closed ? new RescaleForm(maxZ - minZ, maxX - minX) : new RescaleForm(maxX - minX, maxZ - minZ);
+            RescaleForm rescaleForm = isHW ? new RescaleForm(maxZ - minZ, maxX - minX) : new RescaleForm(maxX - minX, maxZ - minZ);
 
             if (rescaleForm.ShowDialog() == DialogResult.OK)
             {
@@ -569,19 +569,19 @@ namespace GandalfXSec
                 // shapes the height is the X extent and the width the Z extent; for other types it
                 // is the reverse. An extent of 1e-6 or less keeps a factor of 1, so a flat section
                 // is never divided by zero.
-                double rescaleH = closed && Math.Abs(maxX - minX) > 1e-6
+                double rescaleH = isHW && Math.Abs(maxX - minX) > 1e-6
                     ? (double)rescaleForm.RescaleHeight / (maxX - minX)
-                    : (!closed && Math.Abs(maxZ - minZ) > 1e-6
+                    : (!isHW && Math.Abs(maxZ - minZ) > 1e-6
                     ? (double)rescaleForm.RescaleHeight / (maxZ - minZ) : 1);
-                double rescaleW = closed && Math.Abs(maxZ - minZ) > 1e-6
+                double rescaleW = isHW && Math.Abs(maxZ - minZ) > 1e-6
                     ? (double)rescaleForm.RescaleWidth / (maxZ - minZ)
-                    : (!closed && Math.Abs(maxX - minX) > 1e-6 
+                    : (!isHW && Math.Abs(maxX - minX) > 1e-6 
                     ? (double)rescaleForm.RescaleWidth / (maxX - minX) : 1);
                 // Points are scaled about zero, not about their minimum: X from 1 to 3 with a
                 // factor of 2 becomes X from 2 to 6.
                 for (int i = 0; i < xsec.X.Length; i++)
                 {
-                    if (!closed)
+                    if (!isHW)
                     {
                         xsec.X[i] = xsec.X[i] * rescaleW;
                         xsec.Z[i] = xsec.Z[i] * rescaleH;
