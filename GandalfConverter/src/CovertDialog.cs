@@ -91,8 +91,8 @@ namespace GandalfConverter
                     double x_offset = double.Parse(kvpair.Value.Substring(comma2_pos + 2, value2_len), System.Globalization.CultureInfo.InvariantCulture);
                     x_offset *= -1;
                     string nstr = kvpair.Value;
-                    // The second value is replaced before the first so that equals_pos and value1_len
-                    // still point at the first value.
+                    // The second value is replaced before the first so that equals_pos and
+                    // value1_len still point at the first value.
                     nstr = nstr.Remove(comma2_pos + 2, value2_len); // removing old value
                     // The comma replacement keeps a decimal comma from the current culture out of
                     // the file's comma-separated list.
