@@ -64,6 +64,20 @@ namespace Gandalf.Tests
                 grid[0, 0].Value = null;
                 Assert.Equal(new double[] { 0, 0.5 }, new[] { box.X[0], box.Z[0] });
                 Assert.Equal(new object[] { 0d, 0.5 }, new[] { grid[0, 0].Value, grid[1, 0].Value });
+
+                // So does text typed into a cell, and the editor goes on to other sections.
+                var sections = Ui.Get<ListBox>(form, "xsectionBox");
+                sections.SelectedIndex = 2;
+                grid.CurrentCell = grid[1, 1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "x";
+                grid.EndEdit();
+                Assert.False(grid.IsCurrentCellInEditMode);
+                Assert.Equal(new object[] { 0d, 0d }, new[] { grid[1, 1].Value, xsections[2].Z[1] });
+                sections.SelectedIndex = 1;
+                sections.SelectedIndex = 2;
+                Assert.Equal(new double[] { 2, 0, 0, 2 }, xsections[2].Z);
+                Assert.Equal(4, grid.Rows.Count);
             }
         }
 

@@ -257,6 +257,7 @@ namespace GandalfXSec
             this.pointGridView.Size = new System.Drawing.Size(187, 398);
             this.pointGridView.TabIndex = 0;
             this.pointGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.pointGridView_CellValueChanged);
+            this.pointGridView.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.pointGridView_DataError);
             // 
             // X
             // 

@@ -315,6 +315,16 @@ namespace GandalfXSec
         }
 
         /// <summary>
+        /// Where the grid itself fails to convert the typed text to the cell's type, as Mono does
+        /// with text that is not a number or an emptied cell, the edit is cancelled so the cell
+        /// shows its point's value again.
+        /// </summary>
+        private void pointGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            pointGridView.CancelEdit();
+        }
+
+        /// <summary>
         /// Recomputes processed data of given cross section
         /// </summary>
         private void recomputeBtn_Click(object sender, EventArgs e)
