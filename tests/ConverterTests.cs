@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Gandalf.Tests
 {
-    public class ConverterTests
+    public class ConverterTests : FileTests
     {
         /// <summary>Writes lines to a new .gnd file, converts it behind the Convert button and
         /// returns the messages shown.</summary>
@@ -22,15 +22,10 @@ namespace Gandalf.Tests
             }
         }
 
-        static string NewFile()
-        {
-            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gnd");
-        }
-
         [Fact]
         public void Converts2011LinesAboveActiveSubItems()
         {
-            string file = NewFile();
+            string file = NewFile(".gnd");
             var original = new[] {
                 "      [SubItem]",
                 "         subitem_values = 3, 2.5, false, 0",
@@ -55,7 +50,7 @@ namespace Gandalf.Tests
             Assert.Equal(original, File.ReadAllLines(file + ".old"));
 
             // The file's values keep '.' as the decimal point whatever the user's culture.
-            string commaCulture = NewFile();
+            string commaCulture = NewFile(".gnd");
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
@@ -72,7 +67,7 @@ namespace Gandalf.Tests
         [Fact]
         public void Converts2009ItemsWithoutTheirSubItem()
         {
-            string file = NewFile();
+            string file = NewFile(".gnd");
             // An item whose units are not followed by item_values is left as it is.
             Convert("2009", file,
                 "[Items]",
@@ -136,7 +131,7 @@ namespace Gandalf.Tests
         {
             Assert.Empty(Convert("2011", ""));
 
-            string file = NewFile();
+            string file = NewFile(".gnd");
             Assert.Equal(new[] { "Incorrect input parameter (GND version).", "Finished." }, Convert("2010", file, "a = 1, 2, 3", "subitem_status = 1"));
             Assert.Equal(new[] { "a = 1, 2, 3", "subitem_status = 1" }, File.ReadAllLines(file));
         }
@@ -157,7 +152,7 @@ namespace Gandalf.Tests
         [Fact]
         public void InsertLineInFileInsertsOrRewrites()
         {
-            string file = NewFile();
+            string file = NewFile(".gnd");
             File.WriteAllLines(file, new[] { "a", "b", "c" });
 
             CovertDialog.InsertLineInFile(file, "x\n", 1, false);

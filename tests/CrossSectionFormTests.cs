@@ -9,7 +9,7 @@ using static Gandalf.Tests.CrossSectionTests;
 
 namespace Gandalf.Tests
 {
-    public class CrossSectionFormTests
+    public class CrossSectionFormTests : FileTests
     {
         static List<CrossSection> Sections()
         {
@@ -165,7 +165,7 @@ namespace Gandalf.Tests
         [Fact]
         public void ExportsMex()
         {
-            string file = Path.GetTempFileName();
+            string file = NewFile(".mex");
             using (var form = Editor(new List<CrossSection> { Section("Pipe", "1", 0, 0, 0.5, 1.25) }, "Pipe"))
                 Ui.Call(form, "ExportMEX", file);
 

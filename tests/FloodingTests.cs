@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Gandalf.Tests
 {
-    public class FloodingTests
+    public class FloodingTests : FileTests
     {
         const double Shaft = Math.PI / 4;
 
@@ -27,14 +27,14 @@ namespace Gandalf.Tests
                 Section("MOUSE_PUMPS", "   Pump = 'P1', 'M1', ''\n") + extra;
         }
 
-        static FloodingAlgorithm Algorithm(string mex, string pump, double from, double to, double step)
+        FloodingAlgorithm Algorithm(string mex, string pump, double from, double to, double step)
         {
-            string file = Path.GetTempFileName();
+            string file = NewFile(".mex");
             File.WriteAllText(file, mex);
             return new FloodingAlgorithm(file, file + ".hv", pump, from, to, step, 0.01);
         }
 
-        static double[] Volumes(string mex, string pump, double from, double to, double step)
+        double[] Volumes(string mex, string pump, double from, double to, double step)
         {
             return Algorithm(mex, pump, from, to, step).Run().Select(hv => hv.V).ToArray();
         }
@@ -150,7 +150,7 @@ namespace Gandalf.Tests
         [Fact]
         public void ProgramPrintsTheCurveOrFailsWithExitCode1()
         {
-            string file = Path.GetTempFileName();
+            string file = NewFile(".mex");
             File.WriteAllText(file, Network("'M1', 'M2', 1, '', 1, 1, , , 0, 0, 0, 0, 10, 1"));
             var main = typeof(FloodingAlgorithm).Assembly.EntryPoint;
             var output = new StringWriter();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -77,6 +78,22 @@ namespace Gandalf.Tests
             if (failure != null)
                 throw failure;
             return seen;
+        }
+    }
+
+    /// <summary>A test class whose files go in a folder of their own, deleted when each test ends.</summary>
+    public abstract class FileTests : IDisposable
+    {
+        readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+
+        protected string NewFile(string extension)
+        {
+            return Path.Combine(_folder, Path.GetRandomFileName() + extension);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
         }
     }
 }
